@@ -47,11 +47,11 @@ public class BirdControllerLine : MonoBehaviour {
 			}
 			if (gameObject.transform.position.y < target.transform.position.y)
 			{
-				gameObject.transform.position = new Vector3 (transform.position.x + speed, transform.position.y, transform.position.z);
+				gameObject.transform.position = new Vector3 (transform.position.x, transform.position.y + speed, transform.position.z);
 			}
 			if (gameObject.transform.position.y > target.transform.position.y)
 			{
-				gameObject.transform.position = new Vector3 (transform.position.x - speed, transform.position.y, transform.position.z); 
+				gameObject.transform.position = new Vector3 (transform.position.x, transform.position.y - speed, transform.position.z); 
 			}
 		}
 		// Starts only after a hit sets time to 0.3. The curtain closes about 1 s later and the
