@@ -60,13 +60,13 @@ public abstract class SceneTest
         script.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
 
     // As the scene sets its fields before the engine wakes it.
-    protected static AdHelper Ads(string rewardId = "reward")
+    protected static AdHelper Ads(string rewardId = "reward", string interstitialId = "interstitial")
     {
         var go = new GameObject("AdHelper");
         go.SetActive(false);
         var ads = go.AddComponent<AdHelper>();
         ads.androidBannerID = "banner";
-        ads.androidInterstitialID = "interstitial";
+        ads.androidInterstitialID = interstitialId;
         ads.androidNativeAdID = "native";
         ads.androidRewardID = rewardId;
         go.SetActive(true);
