@@ -34,9 +34,9 @@ public class TargetController : MonoBehaviour {
 			time = 1f;
 			score = 20;
 		}
-		// time starts at 0. After a win it drops 0.02 per frame, so the ad and next level come
+		// time starts at 0. After a win it drops 0.02 per unpaused frame, so the ad and next level come
 		// about 50 frames later.
-		if (time > 0 ) 
+		if (time > 0 && Time.timeScale>0) 
 		{
 			time-=0.02f;
 		}
