@@ -20,11 +20,11 @@ public class BirdControllerLine : MonoBehaviour {
     }
 
     void Update () {
-		if (Vector3.Distance(gameObject.transform.position, target.transform.position)<0.5f) 
+		if (target != gameObject && Vector3.Distance(gameObject.transform.position, target.transform.position)<0.5f) 
 		{
 			target = marker1;
 		}
-		if (Vector3.Distance(gameObject.transform.position, target.transform.position)<0.5f) 
+		if (target != gameObject && Vector3.Distance(gameObject.transform.position, target.transform.position)<0.5f) 
 		{
 			target = marker2;
 		}
