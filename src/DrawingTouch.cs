@@ -81,7 +81,7 @@ public class DrawingTouch : MonoBehaviour {
         // Strokes under 0.08 units from the press point get no collider.
         if (Vector2.Distance(emptyPos.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) < 0.08)
         {
-            Destroy(line);
+            Destroy(line.gameObject);
         }
         if (Vector2.Distance(emptyPos.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) >= 0.08)
         {

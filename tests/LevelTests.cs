@@ -72,7 +72,7 @@ public class LevelTests : SceneTest
 
         Time.timeScale = 1f;
         Drag(0.05f, 0f);
-        Assert.Null(GameObject.Find("Line").GetComponent<LineRenderer>());
+        Assert.Null(GameObject.Find("Line"));
         Assert.Null(GameObject.Find("Collider"));
     }
 
