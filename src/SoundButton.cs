@@ -3,10 +3,10 @@ using UnityEngine;
 public class SoundButton : MonoBehaviour {
 	private int numberOfTouch;
 	/// <summary>
-	/// a drops 0.1 per frame from 1, so taps within about ten frames of start or the last toggle
-	/// are ignored.
+	/// tapDelay drops 0.1 per frame from 1, so taps within about ten frames of start or the last
+	/// toggle are ignored.
 	/// </summary>
-	private float a = 1f;
+	private float tapDelay = 1f;
     // Use this for initialization
 	void Start () {
 		if (PlayerPrefs.GetInt("SoundBoolean") == 0)
@@ -21,19 +21,19 @@ public class SoundButton : MonoBehaviour {
         }
 	}
 	void OnMouseDown () {
-		// Each branch resets a to 1, so both branches can never fire on the same tap.
-		if (a <= 0f && numberOfTouch == 0) 
+		// Each branch resets tapDelay to 1, so both branches can never fire on the same tap.
+		if (tapDelay <= 0f && numberOfTouch == 0) 
 		{
-			a = 1f;
+			tapDelay = 1f;
 			numberOfTouch = 1;
 			gameObject.GetComponent<AudioSource>().Play();
 			gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0.3f);
 			PlayerPrefs.SetInt("SoundBoolean", 1);
             PlayerPrefs.Save();
 		}
-		if (a <= 0f && numberOfTouch == 1) 
+		if (tapDelay <= 0f && numberOfTouch == 1) 
 		{
-			a = 1f;
+			tapDelay = 1f;
 			numberOfTouch = 0;
 			gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 			PlayerPrefs.SetInt("SoundBoolean", 0);
@@ -41,9 +41,9 @@ public class SoundButton : MonoBehaviour {
 		}
     }
     void Update () {
-		if (a >= 0) 
+		if (tapDelay >= 0) 
 		{
-			a-=0.1f;
+			tapDelay-=0.1f;
 		}
     }
 }
