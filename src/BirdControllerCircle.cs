@@ -5,7 +5,7 @@ public class BirdControllerCircle : MonoBehaviour {
     public GameObject birdAnimation;
     public Sprite deadBird;
     public Animation curtain;
-	private Transform p;
+	private Transform parent;
     public float rotationalSpeed = 1f;
 	private float time = 1f;
 	private bool empty = true;
@@ -19,8 +19,8 @@ public class BirdControllerCircle : MonoBehaviour {
 		{
 			if (empty == true) 
 			{
-				p = transform.parent;
-				p.transform.Rotate (0f, 0f, -rotationalSpeed);
+				parent = transform.parent;
+				parent.Rotate (0f, 0f, -rotationalSpeed);
 			}
 			// Runs only after a hit sets time to 0.3. At 0.1 per second the curtain closes about 1
 			// s later and the level reloads about 2.2 s after the hit.
