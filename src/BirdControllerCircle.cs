@@ -8,7 +8,7 @@ public class BirdControllerCircle : MonoBehaviour {
 	private Transform parent;
     public float rotationalSpeed = 1f;
 	private float time = 1f;
-	private bool empty = true;
+	private bool alive = true;
 
     /// <summary>
     /// The parent orbits only while unpaused and no ball has hit.
@@ -17,7 +17,7 @@ public class BirdControllerCircle : MonoBehaviour {
     {
 		if (Time.timeScale>0)
 		{
-			if (empty == true) 
+			if (alive == true) 
 			{
 				parent = transform.parent;
 				parent.Rotate (0f, 0f, -rotationalSpeed);
@@ -42,7 +42,7 @@ public class BirdControllerCircle : MonoBehaviour {
     void OnTriggerEnter2D (Collider2D collider) {
         if (collider.gameObject.tag == "Ball") 
 		{
-			empty = false;
+			alive = false;
             birdAnimation.GetComponent<SpriteRenderer>().sprite = deadBird;
 			if (PlayerPrefs.GetInt("SoundBoolean") == 0)
 			{
